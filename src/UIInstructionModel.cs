@@ -863,11 +863,14 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO
 			switch (InstructionType)
 			{
 				case (UIInstructionType.UiNumEntry):
+				case (UIInstructionType.UIAlphaEntryDialog):
 				case (UIInstructionType.UiNumTune):
+				case (UIInstructionType.UINumTuneDialog):
     				strarray=new string[] { "Result", NumValue };
 					sendTestRes += NumValue;
 					break;
 				case (UIInstructionType.TPReadChoice):
+				case (UIInstructionType.UIMessageBoxDialog):
 					strarray = new string[] { "Result", TPAnswer };
 					sendTestRes += TPAnswer;
 					break;

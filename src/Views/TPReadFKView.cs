@@ -2,11 +2,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using DRAVEVIO.Robotics.Paint.Resources;
 using DRAVEVIO.Robotics.Paint.TPU.Controls;
-using DRAVEVIO.Robotics.Paint.TPU.DE;
 using DRAVEVIO.Robotics.Paint.TPU;
-using DRAVEVIO.Robotics.Paint.TPU.Modal;
 using DRAVEVIO.Robotics.Paint.TPU.Controls.TpuShortcutBar;
-using DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Elements;
 using System.Drawing;
 
 namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views

@@ -7,9 +7,6 @@ using DRAVEVIO.Robotics.Paint.Drawing;
 using DRAVEVIO.Robotics.Paint.Logging;
 using DRAVEVIO.Robotics.Paint.Resources;
 using DRAVEVIO.Robotics.Paint.TPU.Controls;
-using DRAVEVIO.Robotics.Paint.TPU.DE;
-using DRAVEVIO.Robotics.Paint.TPU.Modal;
-using DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Elements;
 using DRAVEVIO.Robotics.Paint.TPU.Controls.TpuShortcutBar;
 
 namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views

@@ -88,7 +88,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             return this.tpuGrid.OnTpuKeyChar(tpuKey);
         }
 
-        internal override void OnTpuCommand(TpuShortcutBar.TpuShortcut sender)
+        internal override void OnTpuCommand(Controls.TpuShortcutBar.TpuShortcut sender)
         {
             base.OnTpuCommand(sender);
 

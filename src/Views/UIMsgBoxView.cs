@@ -4,7 +4,6 @@ using System.Text;
 using DRAVEVIO.Robotics.Paint.Controller.IRC5.UIInstructions;
 using DRAVEVIO.Robotics.Paint.Logging;
 using DRAVEVIO.Robotics.Paint.Resources;
-using DRAVEVIO.Robotics.Paint.TPU.AttributeManager;
 using DRAVEVIO.Robotics.Paint.TPU.Controls.TpuShortcutBar;
 
 namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views

@@ -6,7 +6,7 @@ using DRAVEVIO.Robotics.Paint.Controller.IRC5.UIInstructions;
 using DRAVEVIO.Robotics.Paint.Convert;
 using DRAVEVIO.Robotics.Paint.Logging;
 using DRAVEVIO.Robotics.Paint.Resources;
-using DRAVEVIO.Robotics.Paint.TPU.AttributeManager;
+using DRAVEVIO.Robotics.Paint.TPU.Controls;
 using DRAVEVIO.Robotics.Paint.TPU.Controls.TpuShortcutBar;
 
 namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
@@ -89,7 +89,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
                 // Escape takes two presses. The first moves the selection to Ok. The second, with
                 // Ok selected, cancels and returns false.
                 case enumKeys.IR_KEY_ESCAPE:
-                    if (tpuNumPad.SelectedButton().Type == TpuNumPad.NumPadKeys.Ok)
+                    if (tpuNumPad.SelectedButton().Type == ButtonType.Ok)
                     {
                         DialogResult = DialogResult.Cancel;
                         return false;
@@ -99,7 +99,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
                 case enumKeys.IR_KEY_ENTER:
                     // Enter on Ok stores the value as text and answers OK, then returns the Error
                     // flag set by the last key release. Enter anywhere else returns true.
-                    if (tpuNumPad.SelectedButton().Type == TpuNumPad.NumPadKeys.Ok)
+                    if (tpuNumPad.SelectedButton().Type == ButtonType.Ok)
                     {
                         DialogResult = DialogResult.OK;
 						ViewModel.NumValue = DRAVEVIO.Robotics.Paint.Convert.Convert.ToString(tpuNumPad.Value);
@@ -132,31 +132,31 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             switch (tpuKey.KeyData)
             {
                 case enumKeys.IR_KEY_ARROW_LEFT:
-                    tpuNumPad.Navigate(TpuNumPad.NavigationDirection.Left);
+                    tpuNumPad.Navigate(NavigationDirection.Left);
                     break;
                 case enumKeys.IR_KEY_ARROW_RIGHT:
-                    tpuNumPad.Navigate(TpuNumPad.NavigationDirection.Right);
+                    tpuNumPad.Navigate(NavigationDirection.Right);
                     break;
                 case enumKeys.IR_KEY_ARROW_UP:
                     // With Shift held, Up navigates SupRight and Down navigates SupLeft.
                     if (tpuKey.Shift)
                     {
-                        tpuNumPad.Navigate(TpuNumPad.NavigationDirection.SupRight);
+                        tpuNumPad.Navigate(NavigationDirection.SupRight);
                     }
                     else
                     {
-                        tpuNumPad.Navigate(TpuNumPad.NavigationDirection.Up);
+                        tpuNumPad.Navigate(NavigationDirection.Up);
                     }
 
                     break;
                 case enumKeys.IR_KEY_ARROW_DOWN:
                     if (tpuKey.Shift)
                     {
-                        tpuNumPad.Navigate(TpuNumPad.NavigationDirection.SupLeft);
+                        tpuNumPad.Navigate(NavigationDirection.SupLeft);
                     }
                     else
                     {
-                        tpuNumPad.Navigate(TpuNumPad.NavigationDirection.Down);
+                        tpuNumPad.Navigate(NavigationDirection.Down);
                     }
 
                     break;

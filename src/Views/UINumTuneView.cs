@@ -2,6 +2,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
 {
     using System;
     using System.Drawing;
+    using System.Windows.Forms;
     using DRAVEVIO.Robotics.Paint.Controller.IRC5.UIInstructions;
     using DRAVEVIO.Robotics.Paint.Convert;
     using DRAVEVIO.Robotics.Paint.Resources;
