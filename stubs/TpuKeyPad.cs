@@ -1,5 +1,5 @@
 // Stand-in for the pendant framework's key pads, which can't be had here: a pad of buttons in
-// rows under a label and a value line, and the number pad built on it.
+// rows over a label and a value line, and the number pad built on it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,8 +8,9 @@ using System.Globalization;
 namespace DRAVEVIO.Robotics.Paint.TPU.Controls
 {
     /// <summary>
-    /// Buttons laid out left to right in rows of a fixed number of columns; the last button fills
-    /// the rest of its row, and every pad has its OK button last. Each button belongs to a part of
+    /// Buttons laid out left to right in rows of a fixed number of columns over a line with the
+    /// label and the value; the last button fills the rest of its row, and every pad has its OK
+    /// button last. Each button belongs to a part of
     /// the pad, which Tab and Sup jump between.
     /// </summary>
     public abstract class TpuKeyPad<T> : TpuControlBase
@@ -164,14 +165,14 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Controls
             int width = rcClient.Width / m_Columns;
             StringFormat centered = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 
-            Rectangle valueLine = new Rectangle(rcClient.X + 2, rcClient.Y + 2, rcClient.Width - 4, height - 4);
+            Rectangle valueLine = new Rectangle(rcClient.X + 2, rcClient.Y + (rows - 1) * height + 2, rcClient.Width - 4, height - 4);
             g.DrawRectangle(Pens.Gray, valueLine);
             g.DrawString(m_Label + " " + ValueText, Font, m_Error ? Brushes.Red : Brushes.Black, valueLine, new StringFormat { LineAlignment = StringAlignment.Center });
 
             for (int i = 0; i < m_Buttons.Count; i++)
             {
                 int column = i % m_Columns;
-                Rectangle rc = new Rectangle(rcClient.X + column * width, rcClient.Y + (i / m_Columns + 1) * height, width, height);
+                Rectangle rc = new Rectangle(rcClient.X + column * width, rcClient.Y + i / m_Columns * height, width, height);
                 if (i == m_Buttons.Count - 1)
                 {
                     rc.Width = rcClient.Right - rc.X;
