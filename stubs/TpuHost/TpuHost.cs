@@ -144,6 +144,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Host
                     else
                     {
                         RaiseInstruction(line.Split('|'));
+                        // Redraws the bar once the window has handled the instruction.
                         Queue(delegate { });
                     }
                 }
