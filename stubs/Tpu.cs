@@ -253,6 +253,17 @@ namespace DRAVEVIO.Robotics.Paint.TPU
 
         public TpuWindowBaseRobot ActiveScreen { get; private set; }
 
+        /// <summary>
+        /// Initialises a window with its configuration node, the Window element of
+        /// Resources/Tpu.xml that bears the window's name.
+        /// </summary>
+        public bool Load(TpuWindowBaseRobot window)
+        {
+            XmlDocument tpuXml = new XmlDocument();
+            tpuXml.Load(TpuControlBase.ResourceFolder + "Tpu.xml");
+            return window.Initialize(this, tpuXml.SelectSingleNode("/TPU/Windows/Window[@name='" + window.Name + "']"));
+        }
+
         public void TpuShow(TpuWindowBaseRobot window)
         {
             ActiveScreen = window;

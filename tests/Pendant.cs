@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using DRAVEVIO.Robotics.Paint.Controller.IRC5.UIInstructions;
 using DRAVEVIO.Robotics.Paint.TPU;
 using DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO;
@@ -16,8 +15,7 @@ namespace OperatorIO.Tests
 {
     /// <summary>
     /// The window joined as the start joins it: the stubs' application and controller, the
-    /// configuration node from Resources/Tpu.xml, keys and shortcuts delivered through the
-    /// window's base.
+    /// window loaded by the application, keys and shortcuts delivered through the window's base.
     /// </summary>
     public sealed class Pendant : IDisposable
     {
@@ -26,9 +24,7 @@ namespace OperatorIO.Tests
 
         public Pendant()
         {
-            XmlDocument tpuXml = new XmlDocument();
-            tpuXml.Load(TpuControlBase.ResourceFolder + "Tpu.xml");
-            Assert.True(Window.Initialize(App, tpuXml.SelectSingleNode("/TPU/Windows/Window[@name='TpuWndOperatorIO']")));
+            Assert.True(App.Load(Window));
         }
 
         public RobUIInstructions Controller

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml;
 using DRAVEVIO.Robotics.Paint.Controller.IRC5.UIInstructions;
 using DRAVEVIO.Robotics.Paint.Logging;
 using DRAVEVIO.Robotics.Paint.TPU.Controls.TpuShortcutBar;
@@ -45,10 +44,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Host
             m_Bar.SetBounds(0, m_Window.Height, m_Window.Width, 30);
             Controls.Add(m_Window);
             Controls.Add(m_Bar);
-
-            XmlDocument tpuXml = new XmlDocument();
-            tpuXml.Load(TpuControlBase.ResourceFolder + "Tpu.xml");
-            m_Window.Initialize(m_Application, tpuXml.SelectSingleNode("/TPU/Windows/Window[@name='TpuWndOperatorIO']"));
+            m_Application.Load(m_Window);
             ShowBar();
         }
 
