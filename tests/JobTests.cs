@@ -167,14 +167,18 @@ namespace OperatorIO.Tests
                 p.Raise(UIList, "", "header=\"Colour\"", "listitems=[[\"\",\"Red\"],[\"\",\"Green\"],[\"\",\"Blue\"]]", "defaultindex=2", "buttons=2");
                 TpuGrid grid = p.Find<TpuGrid>();
                 Assert.Equal(new[] { "Red", "Green", "Blue" }, Enumerable.Range(0, 3).Select(r => grid.Items[0, r].Text));
+                Assert.Equal(1, grid.Row);
                 p.Press("1");
                 Assert.Equal(new[] { "ResultIndex", "2", "Result", "1" }, p.LastAnswer);
-                p.Keys(CurPos, CurPos, CurPos, Touchup);
+                p.Keys(Touchup);
                 p.Press("5");
-                Assert.Equal(new[] { "ResultIndex", "2", "Result", "5" }, p.LastAnswer);
-                p.Keys(CurPos);
+                Assert.Equal(new[] { "ResultIndex", "1", "Result", "5" }, p.LastAnswer);
+                p.Keys(CurPos, CurPos, CurPos);
                 p.Press("1");
                 Assert.Equal("3", p.LastAnswer[1]);
+                p.Raise(UIList, "", "listitems=[[\"\",\"Red\"],[\"\",\"Green\"]]");
+                p.Press("1");
+                Assert.Equal(new[] { "ResultIndex", "1", "Result", "1" }, p.LastAnswer);
             }
         }
 

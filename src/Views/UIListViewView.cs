@@ -39,6 +39,16 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
 					cur = this.tpuGrid.Items.AddRow() - 1;
 					this.tpuGrid.Items[0, cur].Text	= uiListItem.Text;
                     this.tpuGrid.Items[0, cur].Tag = uiListItem;
+					// With no item preselected, the first row's item is the selected one, and the
+					// selected item's row is where the cursor starts.
+					if (ViewModel.SelectedItem == null)
+					{
+						ViewModel.SelectedItem = uiListItem;
+					}
+					if (ViewModel.SelectedItem == uiListItem)
+					{
+						this.tpuGrid.Row = cur;
+					}
 				}
                 this.lblHeader.Text = ViewModel.Header;
                 SetIcon();
