@@ -92,10 +92,15 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO
 
         /// <summary>
         /// Sets the next row without advancing or splitting it, so the next Write or WriteLine
-        /// replaces it.
+        /// replaces it. On a full log the oldest row scrolls off first, so the row is the bottom one.
         /// </summary>
         public void Write(string line)
         {
+            if (m_Position == _maxLines)
+            {
+                m_Index = (m_Index + 1) % _maxLines;
+                m_Position--;
+            }
             m_Lines[(m_Index + m_Position) % _maxLines] = line;
             if (this.Visible)
             {

@@ -917,8 +917,10 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO
 		
 		public void CreateDefaultButton()
 		{
-			CreateButtons(ref _btnarray, ((int)UIButton.OkOnly).ToString());
-			Btnarray = _btnarray;
+			// A new list, so that Btnarray sees a changed value and raises ModelUpdated.
+			List<ButtonItem> buttons = new List<ButtonItem>(_btnarray);
+			CreateButtons(ref buttons, ((int)UIButton.OkOnly).ToString());
+			Btnarray = buttons;
 		}
 
 		private string _tpAnswer;

@@ -161,6 +161,12 @@ namespace OperatorIO.Tests
             log.WriteLine("whole");
             log.WriteLine("next");
             Assert.Equal(new[] { "whole", "next", "" }, Pendant.Rows(log));
+
+            log.WriteLine("last");
+            log.Write("partial");
+            Assert.Equal(new[] { "next", "last", "partial" }, Pendant.Rows(log));
+            log.WriteLine("whole");
+            Assert.Equal(new[] { "next", "last", "whole" }, Pendant.Rows(log));
         }
 
         [Fact]

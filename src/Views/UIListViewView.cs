@@ -78,13 +78,16 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             switch (ViewModel.Icon)
             {
                 case UIIcon.iiiInfo:
-                    this.pbIcon.Image = new Bitmap(new Bitmap(TpuControlBase.ResourceFolder + "Information24.gif"));
+                    using (Bitmap image = new Bitmap(TpuControlBase.ResourceFolder + "Information24.gif"))
+                        this.pbIcon.Image = new Bitmap(image);
                     break;
                 case UIIcon.iiiWarning:
-                    this.pbIcon.Image = new Bitmap(new Bitmap(TpuControlBase.ResourceFolder + "Warning24.gif"));
+                    using (Bitmap image = new Bitmap(TpuControlBase.ResourceFolder + "Warning24.gif"))
+                        this.pbIcon.Image = new Bitmap(image);
                     break;
                 case UIIcon.iiiError:
-                    this.pbIcon.Image = new Bitmap(new Bitmap(TpuControlBase.ResourceFolder + "Error24.gif"));
+                    using (Bitmap image = new Bitmap(TpuControlBase.ResourceFolder + "Error24.gif"))
+                        this.pbIcon.Image = new Bitmap(image);
                     break;
                 default:
                     break;

@@ -51,13 +51,16 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             switch (ViewModel.Icon)
             {
                 case (UIIcon.Info):
-                    pbIcon.Image = new Bitmap(new Bitmap(TpuControlBase.ResourceFolder + "Information24.gif"));
+                    using (Bitmap image = new Bitmap(TpuControlBase.ResourceFolder + "Information24.gif"))
+                        pbIcon.Image = new Bitmap(image);
                     break;
                 case (UIIcon.Warning):
-                    pbIcon.Image = new Bitmap(new Bitmap(TpuControlBase.ResourceFolder + "Warning24.gif"));
+                    using (Bitmap image = new Bitmap(TpuControlBase.ResourceFolder + "Warning24.gif"))
+                        pbIcon.Image = new Bitmap(image);
                     break;
                 case (UIIcon.Error):
-                    pbIcon.Image = new Bitmap(new Bitmap(TpuControlBase.ResourceFolder + "Error24.gif"));
+                    using (Bitmap image = new Bitmap(TpuControlBase.ResourceFolder + "Error24.gif"))
+                        pbIcon.Image = new Bitmap(image);
                     break;
             }
         }

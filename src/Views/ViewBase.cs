@@ -25,7 +25,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             ResourceManager.Instance.LoadResources(this);
 
             XmlDocument resourceXml = new XmlDocument();
-            // A load failure is only logged, and construction continues with an empty document.
+            // A load failure is logged and rethrown, so the view is not built without its skin.
             try  
             { 
                 resourceXml.Load(GetApplicationFolder() + @"\Resources\Tpu.xml");
@@ -33,6 +33,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             catch (System.Exception ex) 
             { 
                 Log.Exception(ex);
+                throw;
             }
             
             // Tpu.xml must contain /TPU/Skins/ActiveSkin with a ref attribute, or the lookup below
@@ -60,6 +61,16 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO.Views
             _stringFormatText = new StringFormat();
             _stringFormatText.LineAlignment = StringAlignment.Center;
             _fontText = new Font("Courier New", 10, FontStyle.Regular);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _stringFormatText.Dispose();
+                _fontText.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         public UIInstructionModel ViewModel
