@@ -318,9 +318,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO
 		private void CreateButtons(ref List<ButtonItem> list, string text)
 		{
 		    // The text must be an integer UIButton value. Any other value adds nothing.
-		    UIButton ablet = (UIButton)(int.Parse(text));
+		    UIButton button = (UIButton)(int.Parse(text));
 
-			switch (ablet)
+			switch (button)
 			{
 				// The empty entries pad the list so Ok sits in the fifth slot. OkCancel uses the
 				// same padding with Ok and Cancel last.
@@ -404,7 +404,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.OperatorIO
 						break;
 
 					case ']':
-						if ((item == 2) && true)
+						if (item == 2)
 						{
 							lstItem.Add(
 							new UIListItem(
