@@ -12,13 +12,13 @@ using static DRAVEVIO.Robotics.Paint.TPU.enumKeys;
 namespace OperatorIO.Tests
 {
     /// <summary>
-    /// One test for each job of ../shared/JOBS.md, started as the controller or the operator
-    /// starts it.
+    /// One test for each job the window does, started as the controller or the operator starts
+    /// it.
     /// </summary>
     public class JobTests
     {
         [Fact]
-        public void Job01_LogALine()
+        public void LogALine()
         {
             using (Pendant p = new Pendant())
             {
@@ -31,7 +31,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job02_ClearTheLog()
+        public void ClearTheLog()
         {
             using (Pendant p = new Pendant())
             {
@@ -45,7 +45,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job03_Suspend()
+        public void Suspend()
         {
             using (Pendant p = new Pendant())
             {
@@ -62,7 +62,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job04_FunctionKeyQuestion()
+        public void FunctionKeyQuestion()
         {
             using (Pendant p = new Pendant())
             {
@@ -76,7 +76,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job05_ReadANumber()
+        public void ReadANumber()
         {
             using (Pendant p = new Pendant())
             {
@@ -92,7 +92,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job06_NumberEntryWithLimits()
+        public void NumberEntryWithLimits()
         {
             using (Pendant p = new Pendant())
             {
@@ -111,7 +111,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job07_TuneANumber()
+        public void TuneANumber()
         {
             using (Pendant p = new Pendant())
             {
@@ -124,7 +124,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job08_TextEntry()
+        public void TextEntry()
         {
             using (Pendant p = new Pendant())
             {
@@ -136,7 +136,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job09_MessageBox()
+        public void MessageBox()
         {
             using (Pendant p = new Pendant())
             {
@@ -160,7 +160,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job10_PickFromAList()
+        public void PickFromAList()
         {
             using (Pendant p = new Pendant())
             {
@@ -183,7 +183,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job11_CancelFromTheController()
+        public void CancelFromTheController()
         {
             using (Pendant p = new Pendant())
             {
@@ -197,7 +197,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job12_CloseOnTpLatest()
+        public void CloseOnTpLatest()
         {
             using (Pendant p = new Pendant())
             {
@@ -211,7 +211,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job13_ShowOrHideThePad()
+        public void ShowOrHideThePad()
         {
             using (Pendant p = new Pendant())
             {
@@ -232,7 +232,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job14_UnsupportedInstruction()
+        public void UnsupportedInstruction()
         {
             using (Pendant p = new Pendant())
             {
@@ -255,7 +255,7 @@ namespace OperatorIO.Tests
         }
 
         [Fact]
-        public void Job15_ModelForOtherCallers()
+        public void ModelForOtherCallers()
         {
             Assert.Equal("one two" + Environment.NewLine + "three" + Environment.NewLine, UIInstructionModel.WordWrap("one two three", 8));
 
